@@ -110,6 +110,12 @@ public class MainScreen_Script : MonoBehaviour {
 	            google = Instantiate(Resources.Load("Main/google+",typeof(UIButton))) as UIButton;
 	            google.name = "google+";
 	            google.SetValueChangedDelegate(klikLink);
+	            rateUs = Instantiate(Resources.Load("Main/rateUs",typeof(UIButton))) as UIButton;
+	            rateUs.name = "rateUs";
+	            rateUs.SetValueChangedDelegate(klikLink);
+	            buyFull = Instantiate(Resources.Load("Main/buyFull",typeof(UIButton))) as UIButton;
+	            buyFull.name = "buyFull";
+	            buyFull.SetValueChangedDelegate(klikLink);
 	        }
 		Instantiate(Resources.Load("Main/Main-BG",typeof(exSprite)),new Vector3(0,0,900),Quaternion.identity);
 		play = Instantiate(Resources.Load("Main/play",typeof(UIButtonMaxi)),new Vector3(300+0-0,-55,850),Quaternion.identity) as UIButtonMaxi;

@@ -3,6 +3,268 @@ using System.Collections.Generic;
 using JsonFx.Json;
 
 public partial class Main_Script : MonoBehaviour {
+    Camera cam, UIcam;
+    Sound_Script SC;
+    exSprite addLeft, addRight, latarBata, latarLantai, latarDinding;
+    UIButtonMaxi swine, door, doorLever, laserLever, blur2, playGame, clearGame, saveBut, rotate;
+    UIButtonMaxi continueBut, skipLevelBut, selectLevelBut, buttonMenu;
+    SpriteText bestScoreText, scoreTeks;
+    AudioSource BGM_Game, Enemy_Alert;
+    AnimatePosition animSwine;
+    Vector3 lastSavePos;
+    int level, gameMode, jenisLatar, l, p, idxItem, idxShadow;
+    int koorSwineX, koorSwineY, koorPintuX, koorPintuY, doorLeverX, doorLeverY, laserLeverX, laserLeverY;
+    int[] arrRandNum = new int[3];
+    int[,] map, saveMap;
+    GameObject[,] mapObj;
+    float xLatarNow, yLatarNow, saveCamX, saveCamY;
+    string arahSwine, tempArahSwine, arahkePintu, arahDoorLever, arahLaserLever, namaLatarLantai, namaLatarDinding, tmpTeks;
+    bool startPlay, isStopped, onClear, modeRotate, modePatroli, blhDorong, blhKlik, next, isEndBlur, isZooming, zoomWithKeyDown, holdEnemyAlert, doorClosed;
+    // itemInGame holds every piece loadGame made (patrol points too), so reset can drop them all.
+    List<GameObject> itemInGame = new List<GameObject>(), springInGame = new List<GameObject>(), portalInGame = new List<GameObject>(), escalatorInGame = new List<GameObject>();
+    List<GameObject> wolfInGame = new List<GameObject>(), fanInGame = new List<GameObject>(), laserInGame = new List<GameObject>(), scoutInGame = new List<GameObject>();
+
+    void OnEnable() {
+        if (SaveValue.Instance.IN_DEMO && GlobalInstance.Instance.AdMobAvailable) {
+            Singletone<AndroidAdMobController>.instance.addEventListener("on_interstitial_ad_closed", DismissInterstitialAd);
+        }
+    }
+
+    void OnDisable() {
+        if (SaveValue.Instance.IN_DEMO && GlobalInstance.Instance.AdMobAvailable) {
+            Singletone<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_closed", DismissInterstitialAd);
+        }
+    }
+
+    void Start() {
+        cam = GameObject.Find("Main Camera").GetComponent<Camera>();
+        UIcam = GameObject.Find("UICamera").GetComponent<Camera>();
+        SC = GameObject.Find("SoundController").GetComponent<Sound_Script>();
+        addLeft = GameObject.Find("addLeft").GetComponent<exSprite>();
+        addRight = GameObject.Find("addRight").GetComponent<exSprite>();
+        // The pig, the door and the levers wait parked off the board, where clean() puts them.
+        swine = buat("swine", new Vector3(-780, 530, 700), null);
+        door = buat("door", new Vector3(-925, 530, 700), null);
+        doorLever = buat("doorLever", new Vector3(-950, -425, 700), null);
+        laserLever = buat("laserLever", new Vector3(-870, -425, 700), null);
+        blur2 = buat("blur2", new Vector3(0, 0, 100), null);
+        playGame = buat("playBut", new Vector3(450, -330, 850), null);
+        clearGame = buat("clearBut", new Vector3(350, -330, 850), gameClear);
+        saveBut = buat("saveBut", new Vector3(250, -330, 850), saveGame);
+        rotate = buat("rotateBut", new Vector3(150, -330, 850), rotateItem);
+        buat("menuBut", new Vector3(-450, 330, 850), klikMenuAtGame);
+        buat("refreshBut", new Vector3(-350, 330, 850), klikRefresh);
+        buat("zoomBut", new Vector3(-250, 330, 850), klikZooming);
+        UIButton touchArea = Instantiate(Resources.Load("game/touchArea", typeof(UIButton)), new Vector3(0, 0, 950), Quaternion.identity) as UIButton;
+        touchArea.name = "touchArea";
+        touchArea.AddInputDelegate(checkInput);
+        Invoke("delayToKlikPlay", 1.5f);
+        // The game music outlives a refresh; MainScreen_Script drops it on the way back.
+        if (GameObject.Find("BGM-Game(Clone)") == null) {
+            BGM_Game = Instantiate(Resources.Load("game/BGM-Game", typeof(AudioSource))) as AudioSource;
+            DontDestroyOnLoad(BGM_Game);
+        } else {
+            BGM_Game = GameObject.Find("BGM-Game(Clone)").GetComponent<AudioSource>();
+        }
+        BGM_Game.volume = SaveValue.Instance.MUSIC ? SaveValue.Instance.MusicVolume/1.67f : 0;
+        if (GameObject.Find("BGM-Main(Clone)") != null) {
+            GameObject.Find("BGM-Main(Clone)").GetComponent<AudioSource>().Stop();
+        }
+        level = GlobalInstance.Instance.LEVELSELECTED;
+        loadGame();
+    }
+
+    UIButtonMaxi buat(string nama, Vector3 pos, EZValueChangedDelegate klik) {
+        UIButtonMaxi obj = Instantiate(Resources.Load("game/" + nama, typeof(UIButtonMaxi)), pos, Quaternion.identity) as UIButtonMaxi;
+        obj.name = nama;
+        obj.SetValueChangedDelegate(klik);
+        return obj;
+    }
+
+    // The centre of a cell; saveGame's conversion back to a cell undoes it.
+    Vector3 sel(int x, int y) {
+        return new Vector3(x*128 + 64 - xLatarNow, yLatarNow - y*128 - 64, 700);
+    }
+
+    GameObject taruh(string nama, int x, int y) {
+        GameObject obj = buat(nama, sel(x, y), null).gameObject;
+        itemInGame.Add(obj);
+        return obj;
+    }
+
+    /// <summary>
+    /// Builds level `level` from gameSaveLoad the way saveGame writes it: the cell codes row by row
+    /// (1 is the pig), the detail lists taken in scan order, then fans, lasers and scouts, the door
+    /// and the levers from their own coordinates.
+    /// </summary>
+    void loadGame() {
+        reset();
+        startPlay = isEndBlur = isZooming = false;
+        cam.orthographicSize = 384;
+        UIcam.transform.position = new Vector3(0, 0, 0);
+        blur2.transform.position = new Vector3(0, 0, 100);
+        blur2.SetColor(new Color(1, 1, 1, 1));
+        var soal = gameSaveLoad._DataSoal.dataLevel.Find(d => d.levelGame == level);
+        if (soal == null) {
+            // A level not in the data opens as an empty board of its set; saveGame then adds it.
+            soal = new saveSoalStructure.SusunanSoal.LevelDetail();
+            soal.tipeLatar = level>60 ? 2 : 1;
+            soal.jenisLatar = level>80 ? 2 : level>60 ? 1 : level>36 ? 3 : level>12 ? 2 : 1;
+            soal.mapping.AddRange(new int[soal.tipeLatar == 1 ? 48 : 108]);
+        }
+        gameMode = soal.tipeLatar;
+        jenisLatar = soal.jenisLatar;
+        // Board 1 fills the screen; board 2 fills the zoomed-out view (orthographicSize 575).
+        p = gameMode == 1 ? 8 : 12;
+        l = gameMode == 1 ? 6 : 9;
+        xLatarNow = p*64;
+        yLatarNow = l*64;
+        map = new int[l, p];
+        mapObj = new GameObject[l, p];
+        koorSwineX = koorSwineY = -1;
+        arahSwine = tempArahSwine = soal.arahPandangSwine;
+        int idxWall = 0;
+        for (int y = 0; y<l; y++) {
+            for (int x = 0; x<p; x++) {
+                map[y, x] = soal.mapping[y*p + x];
+                if (map[y, x] == 1) {
+                    koorSwineX = x;
+                    koorSwineY = y;
+                    swine.transform.position = sel(x, y);
+                    mapObj[y, x] = swine.gameObject;
+                } else if (map[y, x] != 0) {
+                    mapObj[y, x] = taruh("item" + map[y, x], x, y);
+                }
+                if (map[y, x] == 12) {
+                    mapObj[y, x].AddComponent<extraItems_script>().arahExtraItem = soal.dataSpring[springInGame.Count].arahSpring;
+                    springInGame.Add(mapObj[y, x]);
+                } else if (map[y, x] == 13) {
+                    extraItems_script portal = mapObj[y, x].AddComponent<extraItems_script>();
+                    portal.koorPortalX = soal.dataPortal[portalInGame.Count].portalX;
+                    portal.koorPortalY = soal.dataPortal[portalInGame.Count].portalY;
+                    portalInGame.Add(mapObj[y, x]);
+                } else if (map[y, x] == 14) {
+                    mapObj[y, x].AddComponent<extraItems_script>().arahExtraItem = soal.dataEscalator[escalatorInGame.Count].arahEscalator;
+                    escalatorInGame.Add(mapObj[y, x]);
+                } else if (map[y, x] == 17) {
+                    wolf_script wolf = mapObj[y, x].AddComponent<wolf_script>();
+                    var dataWolf = soal.dataWolf[wolfInGame.Count];
+                    wolf.tempArahWolf = dataWolf.arahPandangWolf;
+                    for (int a = 0; a<dataWolf.patroliPathX.Count; a++) {
+                        wolf.patroli.Add(taruh("patroli", dataWolf.patroliPathX[a], dataWolf.patroliPathY[a]));
+                    }
+                    wolfInGame.Add(mapObj[y, x]);
+                } else if (map[y, x] == 19 && y!=0 && y!=l-1 && x!=0 && x!=p-1) {
+                    mapObj[y, x].transform.eulerAngles = new Vector3(0, 0, soal.dataWall[idxWall++].rotateZ);
+                }
+            }
+        }
+        saveMap = (int[,])map.Clone();
+        foreach (var d in soal.dataFan) {
+            fan_script fan = taruh("fan", d.fanX, d.fanY).AddComponent<fan_script>();
+            fan.arahFan = d.ArahAngin;
+            fan.koorFanX = d.fanX;
+            fan.koorFanY = d.fanY;
+            fanInGame.Add(fan.gameObject);
+        }
+        foreach (var d in soal.dataLaser) {
+            laser_script laser = taruh("laser", d.laserX, d.laserY).AddComponent<laser_script>();
+            laser.arahLaser = d.arahLaser;
+            laser.laserX = d.laserX;
+            laser.laserY = d.laserY;
+            laserInGame.Add(laser.gameObject);
+        }
+        foreach (var d in soal.dataScout) {
+            scout_script scout = taruh("scout", d.scoutX, d.scoutY).AddComponent<scout_script>();
+            scout.arahScout = d.arahScout;
+            scout.scoutX = d.scoutX;
+            scout.scoutY = d.scoutY;
+            scoutInGame.Add(scout.gameObject);
+        }
+        koorPintuX = soal.koorXPintu;
+        koorPintuY = soal.koorYPintu;
+        arahkePintu = soal.arahMenujuPintu;
+        doorClosed = soal.pintuTertutup;
+        doorLeverX = soal.koorXTuasPintu;
+        doorLeverY = soal.koorYTuasPintu;
+        arahDoorLever = soal.arahTuasPintu;
+        laserLeverX = soal.koorXTuasLaser;
+        laserLeverY = soal.koorYTuasLaser;
+        arahLaserLever = soal.arahTuasLaser;
+        // -1 leaves the piece parked.
+        if (koorPintuX != -1) door.transform.position = sel(koorPintuX, koorPintuY);
+        if (doorLeverX != -1) doorLever.transform.position = sel(doorLeverX, doorLeverY);
+        if (laserLeverX != -1) laserLever.transform.position = sel(laserLeverX, laserLeverY);
+
+        SaveValue.Instance.LastLevelPlay = level;
+        SaveValue.Instance.SudahMain[level-1] = true;
+        SaveValue.Instance.saveToFile();
+        cekStrLatar();
+        if (latarLantai != null) {
+            Destroy(latarLantai.gameObject);
+            Destroy(latarDinding.gameObject);
+        }
+        latarLantai = Instantiate(Resources.Load("game/" + namaLatarLantai, typeof(exSprite)), new Vector3(0, 0, 900), Quaternion.identity) as exSprite;
+        latarDinding = Instantiate(Resources.Load("game/" + namaLatarDinding, typeof(exSprite)), new Vector3(0, 0, 800), Quaternion.identity) as exSprite;
+        if (!BGM_Game.isPlaying) BGM_Game.Play();
+        StartCoroutine(delayCheckCam());
+    }
+
+    // Drops the pieces loadGame made; the pig, the door and the levers stay.
+    void reset() {
+        for (int a = 0; a<itemInGame.Count; a++) {
+            Destroy(itemInGame[a]);
+        }
+        itemInGame.Clear();
+        springInGame.Clear();
+        portalInGame.Clear();
+        escalatorInGame.Clear();
+        wolfInGame.Clear();
+        fanInGame.Clear();
+        laserInGame.Clear();
+        scoutInGame.Clear();
+    }
+
+    // Starts a play of the board, keeping it in saveMap, or stops it and puts saveMap back.
+    void gamePlay(IUIObject obj) {
+        if (!startPlay) {
+            startPlay = true;
+            saveMap = (int[,])map.Clone();
+            StartCoroutine(delayReady());
+        } else {
+            startPlay = false;
+            isStopped = true;
+            blhKlik = false;
+            playGame.gotoAndStop(0);
+            map = (int[,])saveMap.Clone();
+        }
+    }
+
+    void gamePlayReady() {
+        blhKlik = true;
+        playGame.gotoAndStop(1);
+    }
+
+    void overBlur(EZAnimation anim) {
+        isEndBlur = true;
+        blur2.transform.position = new Vector3(-3000, 0, 100);
+    }
+
+    // The angle in degrees from the first point to the second.
+    float getDegree(float x1, float y1, float x2, float y2) {
+        return Mathf.Atan2(y2 - y1, x2 - x1) * Mathf.Rad2Deg;
+    }
+
+    // Goes on as the skip does: the next level, or the level select past the last one it may play.
+    void DismissInterstitialAd() {
+        if (level > (SaveValue.Instance.IN_DEMO ? GlobalInstance.Instance.MaxFreeLevel : 100)) {
+            GlobalInstance.Instance.SCENEBEFORE = Application.loadedLevelName;
+            GlobalInstance.Instance.ChangeScene("InLevelSelect");
+        } else {
+            loadGame();
+        }
+    }
+
     /// <summary>
     /// Hooks the play button up only later, so a click during the delay does not start the game.
     /// </summary>

@@ -62,6 +62,12 @@ public class TextManager : MonoBehaviour
 	}
 
 	//-------------------------------------------------
+	public static string GetText(string key)
+	{
+		return GetText(key, false);
+	}
+
+	//-------------------------------------------------
 	public static string GetText(string key, bool whiteSpace)
 	{
 		// Keys are stored as written, so a lower-case key in the file never matches here.

@@ -1,0 +1,3 @@
+public class KatalogPrefab {
+	public static bool showKatalog = false;
+}

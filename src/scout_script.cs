@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// A scout's facing and its cell.
+public class scout_script : MonoBehaviour {
+	public string arahScout;
+	public int scoutX, scoutY;
+}
