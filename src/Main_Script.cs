@@ -119,6 +119,12 @@ public partial class Main_Script : MonoBehaviour {
         l = gameMode == 1 ? 6 : 9;
         xLatarNow = p*64;
         yLatarNow = l*64;
+        // Board 2 has the side panels where continue and skip put them back.
+        if (gameMode == 2) {
+            addLeft.transform.position = new Vector3(-887, 0, 750);
+            addRight.transform.position = new Vector3(887, 0, 750);
+            addLeft.transform.localScale = addRight.transform.localScale = new Vector3(1.5f, 1.5f, 1);
+        }
         map = new int[l, p];
         mapObj = new GameObject[l, p];
         koorSwineX = koorSwineY = -1;

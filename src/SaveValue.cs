@@ -30,7 +30,7 @@ public class SaveValue {
 	public int[] Score { get { return data.Score; } }
 	public bool[] ACHIEVEMENT { get { return data.Achievement; } }
 	public int LastLevelPlay { get { return data.LastLevelPlay; } set { data.LastLevelPlay = value; } }
-	public bool GotNewAch { get { return data.GotNewAch; } set { data.GotNewAch = value; } }
+	public bool GotNewAch { get { return data.GotNewAch; } set { data.GotNewAch = value; saveToFile(); } }
 
 	// The defaults, put into the fresh data before the file is read (and written when there is none).
 	public void loadVariable() {

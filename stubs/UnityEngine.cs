@@ -69,9 +69,6 @@ namespace UnityEngine {
 			found.AddRange(t.gameObject.components.OfType<T>());
 			foreach (Transform child in t.children) Collect(child, found);
 		}
-		public void SendMessage(string methodName) {
-			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName);
-		}
 		public static GameObject Find(string name) {
 			return Engine.objects.FirstOrDefault(o => !o.destroyed && o.name == name);
 		}
@@ -84,7 +81,6 @@ namespace UnityEngine {
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		internal Component Copy() { return (Component)MemberwiseClone(); }
 	}
 
@@ -118,13 +114,11 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
 		}
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 	}
 
 	public class YieldInstruction {}
@@ -142,7 +136,7 @@ namespace UnityEngine {
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static float FrameTime = 1f / 30f;
 		public static bool QuitRequested { get; internal set; }
-		public static int FrameCount { get; private set; }
+		internal static int FrameCount { get; private set; }
 		/// <summary>The scene's live objects, in the order they were made.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed).ToList(); } }
 
@@ -513,10 +507,9 @@ namespace UnityEngine {
 			}
 			return values;
 		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) {
+		public static string GetString(string key) {
 			string value;
-			return Values().TryGetValue(key, out value) ? value : defaultValue;
+			return Values().TryGetValue(key, out value) ? value : "";
 		}
 		public static void SetString(string key, string value) {
 			Values()[key] = value;
