@@ -18,4 +18,27 @@ public class StartTest {
 		play.Do("key escape", "click yes(Clone)", "wait 1");
 		Assert.True(Engine.QuitRequested);
 	}
+
+	[Fact]
+	public void EveryScreenOpensByClicks() {
+		Play play = new Play().ToMainScreen();
+		string[][] trail = {
+			new[] { "click option(Clone)", "Option - Screen" },
+			new[] { "click credit(Clone)", "Credit - Screen" },
+			new[] { "down 500 300", "Option - Screen" },
+			new[] { "click achievement(Clone)", "Achievement - Screen" },
+			new[] { "click back(Clone)", "Option - Screen" },
+			new[] { "click reset(Clone)", "GameProgress - Screen" },
+			new[] { "click back(Clone)", "Option - Screen" },
+			new[] { "click back(Clone)", "Main - Screen" },
+			new[] { "click play(Clone)", "AnimPembuka" },
+			new[] { "click blur", "InLevelSelect" },
+		};
+		foreach (string[] step in trail) {
+			play.Do("wait 3", step[0], "up", "wait 1");
+			Assert.Equal(step[1], Application.loadedLevelName);
+		}
+		new Play().ToMainScreen().Do("click more(Clone)", "wait 1");
+		Assert.Equal("KatalogScene", Application.loadedLevelName);
+	}
 }
