@@ -89,7 +89,9 @@ public static class Host {
 	}
 
 	static T Controller<T>() where T : MonoBehaviour {
-		new GameObject("Main Camera").AddComponent<Camera>();
+		GameObject camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CustomCursor>();
 		GameObject controller = new GameObject("Controller");
 		return typeof(T) == typeof(MonoBehaviour) ? null : controller.AddComponent<T>();
 	}
