@@ -60,8 +60,8 @@ public class SaveValue {
 	public void checkRequired(int id) {
 		if (!ACHIEVEMENT[id]) {
 			ACHIEVEMENT[id] = true;
+			// Setting GotNewAch saves.
 			GotNewAch = true;
-			saveToFile();
 		}
 	}
 }
