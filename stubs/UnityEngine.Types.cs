@@ -51,4 +51,7 @@ namespace UnityEngine {
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum KeyCode { None, Escape, Return, Space }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum EventType { Layout, Repaint }
+	/// <summary>The engine calls OnGUI once a frame, as the repaint.</summary>
+	public class Event { public static Event current = new Event(); public EventType type = EventType.Repaint; }
 }

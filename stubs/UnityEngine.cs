@@ -519,18 +519,22 @@ namespace UnityEngine {
 		internal static void Reset() { values = null; }
 	}
 
-	/// <summary>file:// addresses read the file; there is no network, so any other address ends in an error.</summary>
+	/// <summary>file:// addresses read the file; there is no network, so any other address ends in an error.
+	/// As in Unity the answer comes in later, here on the next frame; until then texture is a blank placeholder.</summary>
 	public class WWW {
-		public string error;
-		public string text;
-		public Texture2D texture;
-		public bool isDone { get { return true; } }
+		readonly int frame = Engine.FrameCount;
+		string error_, text_;
+		Texture2D texture_;
+		public string error { get { return isDone ? error_ : null; } }
+		public string text { get { return isDone ? text_ : null; } }
+		public Texture2D texture { get { return isDone ? texture_ : new Texture2D(); } }
+		public bool isDone { get { return Engine.FrameCount > frame; } }
 		public WWW(string url) {
-			if (!url.StartsWith("file://")) { error = "no network: " + url; return; }
+			if (!url.StartsWith("file://")) { error_ = "no network: " + url; return; }
 			string path = url.Substring("file://".Length);
-			if (!File.Exists(path)) { error = "file not found: " + path; return; }
-			text = File.ReadAllText(path);
-			texture = new Texture2D { name = Path.GetFileNameWithoutExtension(path) };
+			if (!File.Exists(path)) { error_ = "file not found: " + path; return; }
+			text_ = File.ReadAllText(path);
+			texture_ = new Texture2D { name = Path.GetFileNameWithoutExtension(path) };
 		}
 	}
 
