@@ -21,6 +21,7 @@ public class AnimPembuka_script : MonoBehaviour {
 	}
 	
 	void klikToSkip(IUIObject obj) {
+		blur.SetValueChangedDelegate(null);
 		// Fades the overlay to opaque over 0.7 s and changes scene in the completion callback.
 		FadeSprite.Do(blur, EZAnimation.ANIM_MODE.To, new Color(1,1,1,1), EZAnimation.linear, 0.7f, 0, null, StartingGame);
 		if(SaveValue.Instance.IN_DEMO && GlobalInstance.Instance.AdMobAvailable){

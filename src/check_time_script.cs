@@ -122,7 +122,7 @@ public class check_time_script : MonoBehaviour {
 			} else {
 				DismissInterstitialAd();
 			}
-		} else if (!SaveValue.Instance.IN_DEMO) {
+		} else {
 			Application.Quit();
 		}
     }

@@ -37,6 +37,8 @@ public class gameDataSaveLoad {
 				isLoading = true; LoadXML();
 			} catch (Exception ioe) {
 				Debug.LogError(ioe.ToString()); 
+				// An unreadable file is kept beside, so the next save does not write over the player's progress.
+				File.Copy(_FileLocation, _FileLocation + ".bak", true);
 			} finally { 
 				isLoading = false; 
 			}

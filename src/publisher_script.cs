@@ -10,28 +10,30 @@ public class publisher_script : MonoBehaviour {
 	private float alphaFadeValue = 0.0F;
 	private int sequence;
 	
-	void Start () {
+	IEnumerator Start () {
 		WWW www;
 		if(Application.platform == RuntimePlatform.Android)
 			www = new WWW("jar:file://"+Application.dataPath+"/StreamingAssets/LogoPublisher/logo_pellara.jpg");
 		else
 		{
-			if (System.IO.File.Exists("file://"+Application.dataPath+"/Raw/LogoPublisher/logo_pellara.jpg"))
+			if (System.IO.File.Exists(Application.dataPath+"/Raw/LogoPublisher/logo_pellara.jpg"))
 			{
 				Debug.Log("file ditemukan");
 			}
 			www = new WWW("file://"+Application.dataPath+"/Raw/LogoPublisher/logo_pellara.jpg");
 		}
-		getTexture = www.texture;
-		logoPublisher.renderer.material.mainTexture = getTexture;
 		logoPublisher.transform.localScale = new Vector3(0,0,1);
 		sequence = 0;	
+		yield return www;
+		getTexture = www.texture;
+		logoPublisher.renderer.material.mainTexture = getTexture;
 	}
 	
 	
 	void OnGUI () {
 		GUI.color = new Color (alphaFadeValue,alphaFadeValue,alphaFadeValue, alphaFadeValue);
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), getTexture, ScaleMode.StretchToFill);
+		if (Event.current.type != EventType.Repaint) return;
 		
 		switch (sequence) {
 		case 0:

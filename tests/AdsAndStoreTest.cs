@@ -54,6 +54,10 @@ public class AdsAndStoreTest {
 	public void YesInTheQuitDialogShowsTheLoadedAdAndQuitsWhenItCloses() {
 		Play play = new Play().ToMainScreen().Do("key escape", "click yes(Clone)");
 		Assert.Matches(@"ad: interstitial shown\s+Application.Quit", play.Text);
+		play = new Play().ToMainScreen();
+		GlobalInstance.Instance.AdMobAvailable = false;
+		play.Do("key escape", "click yes(Clone)");
+		Assert.True(Engine.QuitRequested);
 	}
 
 	[Fact]

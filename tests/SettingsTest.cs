@@ -41,6 +41,9 @@ public class SettingsTest {
 		Assert.Equal(0, Play.Get<AudioSource>("BGM-Main(Clone)").volume);
 		play.Do("click music(Clone)", "wait 1");
 		Assert.Equal(0.5f / 1.67f, Play.Get<AudioSource>("BGM-Main(Clone)").volume, 3);
+		File.WriteAllText(Path.Combine(play.Saves, "GameDataPTB.txt"), "unreadable");
+		play = new Play(play.Saves).ToMainScreen().Do("click option(Clone)", "wait 1", "click music(Clone)", "wait 1");
+		Assert.Equal("unreadable", File.ReadAllText(Path.Combine(play.Saves, "GameDataPTB.txt.bak")));
 	}
 
 	[Fact]

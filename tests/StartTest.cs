@@ -4,7 +4,9 @@ using Xunit;
 public class StartTest {
 	[Fact]
 	public void PublisherAndLogoLeadToTheMainScreen() {
-		Play play = new Play().ToMainScreen();
+		Play play = new Play().Do("wait 1");
+		Assert.Equal("logo_pellara", Play.Get<exSprite>("logoPublisher").renderer.material.mainTexture.name);
+		play.ToMainScreen();
 		Assert.Matches("(?s)scene: Publisher.*scene: Logo - Maximize.*scene: Main - Screen", play.Text);
 	}
 
