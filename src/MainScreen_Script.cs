@@ -118,12 +118,12 @@ public class MainScreen_Script : MonoBehaviour {
 	            buyFull.SetValueChangedDelegate(klikLink);
 	        }
 		Instantiate(Resources.Load("Main/Main-BG",typeof(exSprite)),new Vector3(0,0,900),Quaternion.identity);
-		play = Instantiate(Resources.Load("Main/play",typeof(UIButtonMaxi)),new Vector3(300+0-0,-55,850),Quaternion.identity) as UIButtonMaxi;
+		play = Instantiate(Resources.Load("Main/play",typeof(UIButtonMaxi)),new Vector3(300,-55,850),Quaternion.identity) as UIButtonMaxi;
 		play.SetValueChangedDelegate(klikPlay);
-		option = Instantiate(Resources.Load("Main/option",typeof(UIButtonMaxi)),new Vector3(300+0-0,-145,850),Quaternion.identity) as UIButtonMaxi;
+		option = Instantiate(Resources.Load("Main/option",typeof(UIButtonMaxi)),new Vector3(300,-145,850),Quaternion.identity) as UIButtonMaxi;
 		option.SetValueChangedDelegate(klikOption);
 		if(isPC()){
-			exit = Instantiate(Resources.Load("Main/exit",typeof(UIButton)),new Vector3(300+0-0,-300,850),Quaternion.identity) as UIButton;
+			exit = Instantiate(Resources.Load("Main/exit",typeof(UIButton)),new Vector3(300,-300,850),Quaternion.identity) as UIButton;
 			exit.SetValueChangedDelegate(klikExit);
 			FadeSprite.Do(blur, EZAnimation.ANIM_MODE.To, new Color(1,1,1,0), EZAnimation.linear, 1, 0,null,focusToScreen);
 		}else{
@@ -131,7 +131,7 @@ public class MainScreen_Script : MonoBehaviour {
                 if(Katalog_Base.isAnyNewsUpdate())
 				    newsUpdate.transform.position = new Vector3(newsUpdate.transform.position.x , newsUpdate.transform.position.y , 799);
 			if(isIOS() || isAndroid() ){
-				more = Instantiate(Resources.Load("Main/more",typeof(UIButtonMaxi)),new Vector3(300+0-0,-215,850),Quaternion.identity) as UIButtonMaxi;
+				more = Instantiate(Resources.Load("Main/more",typeof(UIButtonMaxi)),new Vector3(300,-215,850),Quaternion.identity) as UIButtonMaxi;
 				more.SetValueChangedDelegate(klikMore);	
 				tombolNews.SetValueChangedDelegate(klikTombol);
 				int jumlahMain = 0;

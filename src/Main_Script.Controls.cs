@@ -82,19 +82,19 @@ public partial class Main_Script : MonoBehaviour {
 						else if(jenisLatar == 2)tmpTeks = "Set5";
 					}
 
-					latarBata = Instantiate(Resources.Load("select-level/" + tmpTeks, typeof(exSprite)) as exSprite, new Vector3(saveCamX, saveCamY, 490), Quaternion.identity) as exSprite;
+					latarBata = Instantiate(Resources.Load("select-level/" + tmpTeks, typeof(exSprite)), new Vector3(saveCamX, saveCamY, 490), Quaternion.identity) as exSprite;
 
 					if(SaveValue.Instance.Score[level - 1] == 0)
 					{
-						bestScoreText = Instantiate(Resources.Load("other/text40", typeof(SpriteText)) as SpriteText, new Vector3(115 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
+						bestScoreText = Instantiate(Resources.Load("other/text40", typeof(SpriteText)), new Vector3(115 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
 					}
 					else if(SaveValue.Instance.Score[level - 1] < 1000)
 					{
-						bestScoreText = Instantiate(Resources.Load("other/text40", typeof(SpriteText)) as SpriteText, new Vector3(80 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
+						bestScoreText = Instantiate(Resources.Load("other/text40", typeof(SpriteText)), new Vector3(80 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
 					}
 					else
 					{
-						bestScoreText = Instantiate(Resources.Load("other/text40", typeof(SpriteText)) as SpriteText, new Vector3(55 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
+						bestScoreText = Instantiate(Resources.Load("other/text40", typeof(SpriteText)), new Vector3(55 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
 					}
 
 					bestScoreText.Text = TextManager.GetText("BEST_SCORE", true) + " :";
@@ -104,15 +104,15 @@ public partial class Main_Script : MonoBehaviour {
 
 					if(SaveValue.Instance.Score[level - 1] == 0)
 					{
-						scoreTeks = Instantiate(Resources.Load("other/text70", typeof(SpriteText)) as SpriteText, new Vector3(135 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
+						scoreTeks = Instantiate(Resources.Load("other/text70", typeof(SpriteText)), new Vector3(135 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
 					}
 					else if(SaveValue.Instance.Score[level - 1] < 1000)
 					{
-						scoreTeks = Instantiate(Resources.Load("other/text70", typeof(SpriteText)) as SpriteText, new Vector3(100 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
+						scoreTeks = Instantiate(Resources.Load("other/text70", typeof(SpriteText)), new Vector3(100 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
 					}
 					else
 					{
-						scoreTeks = Instantiate(Resources.Load("other/text70", typeof(SpriteText)) as SpriteText, new Vector3(75 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
+						scoreTeks = Instantiate(Resources.Load("other/text70", typeof(SpriteText)), new Vector3(75 + saveCamX, 200 + saveCamY, 450), Quaternion.identity) as SpriteText;
 					}
 
 					scoreTeks.SetCharacterSize(60);
@@ -127,18 +127,18 @@ public partial class Main_Script : MonoBehaviour {
 						addRight.transform.localScale = new Vector3(1, 1, 1);
 					}
 
-					continueBut = Instantiate(Resources.Load("other/continueBut", typeof(UIButtonMaxi)) as UIButtonMaxi, new Vector3(0 + saveCamX, 100 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
+					continueBut = Instantiate(Resources.Load("other/continueBut", typeof(UIButtonMaxi)), new Vector3(saveCamX, 100 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
 					continueBut.SetValueChangedDelegate(continueGame);
 					continueBut.transform.parent = latarBata.transform;
 
-					skipLevelBut = Instantiate(Resources.Load("other/skipLevelBut", typeof(UIButtonMaxi)) as UIButtonMaxi, new Vector3(0 + saveCamX, 0 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
+					skipLevelBut = Instantiate(Resources.Load("other/skipLevelBut", typeof(UIButtonMaxi)), new Vector3(saveCamX, saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
 					skipLevelBut.transform.parent = latarBata.transform;
 
-					selectLevelBut = Instantiate(Resources.Load("other/selectLevelBut", typeof(UIButtonMaxi)) as UIButtonMaxi, new Vector3(0 + saveCamX, -100 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
+					selectLevelBut = Instantiate(Resources.Load("other/selectLevelBut", typeof(UIButtonMaxi)), new Vector3(saveCamX, -100 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
 					selectLevelBut.SetValueChangedDelegate(selectLevel);
 					selectLevelBut.transform.parent = latarBata.transform;
 					
-					buttonMenu = Instantiate(Resources.Load("other/mainMenuBut", typeof(UIButtonMaxi)) as UIButtonMaxi, new Vector3(0 + saveCamX, -200 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
+					buttonMenu = Instantiate(Resources.Load("other/mainMenuBut", typeof(UIButtonMaxi)), new Vector3(saveCamX, -200 + saveCamY, 1000), Quaternion.identity) as UIButtonMaxi;
 					buttonMenu.SetValueChangedDelegate(ToMainMenu);
 					buttonMenu.transform.parent = latarBata.transform;
 

@@ -102,8 +102,7 @@ public class achievement_script : MonoBehaviour {
 		
 		listItem[0] = Instantiate(Resources.Load("Achievement/listItem1", typeof(UIListItem))) as UIListItem;
 		listItem[0].name = "Achievement0";
-		UIButton[] tempListItemOn = new UIButton[2];
-		tempListItemOn = listItem[0].GetComponentsInChildren<UIButton>();
+		UIButton[] tempListItemOn = listItem[0].GetComponentsInChildren<UIButton>();
 		// Starts at 1, so the first UIButton found under the header keeps its colour and only the
 		// rest fade to 55% alpha.
 		for (int i = 1; i < tempListItemOn.Length; i++) {
@@ -122,8 +121,7 @@ public class achievement_script : MonoBehaviour {
 			// delayDisplay.
 			listItem[i+1] = Instantiate(Resources.Load("Achievement/listItem2", typeof(UIListItem)), new Vector3(0,0,1000), Quaternion.identity) as UIListItem;
 			listItem[i+1].name = "Achievement" + (i+1);
-			UIButtonMaxi[] tempButtonMaxi = new UIButtonMaxi[2];
-			tempButtonMaxi = listItem[i+1].GetComponentsInChildren<UIButtonMaxi>();
+			UIButtonMaxi[] tempButtonMaxi = listItem[i+1].GetComponentsInChildren<UIButtonMaxi>();
 			
 			// Locked goals keep the prefab's default frame; unlocked goal i shows frame i+1 of its
 			// icon.
@@ -131,8 +129,7 @@ public class achievement_script : MonoBehaviour {
 				tempButtonMaxi[0].gotoAndStop(i+1);
 			}
 			
-			UIButton[] tempItemButtons = new UIButton[3];
-			tempItemButtons = listItem[i+1].GetComponentsInChildren<UIButton>();
+			UIButton[] tempItemButtons = listItem[i+1].GetComponentsInChildren<UIButton>();
 			// Alternating rows get 70% and 55% alpha for a striped background.
 			if (i%2==0) {
 				FadeSprite.Do(tempItemButtons[2], EZAnimation.ANIM_MODE.To, new Color(1,1,1,0.7f), EZAnimation.linear, 0, 0);
@@ -141,8 +138,7 @@ public class achievement_script : MonoBehaviour {
 				FadeSprite.Do(tempItemButtons[2], EZAnimation.ANIM_MODE.To, new Color(1,1,1,0.55f), EZAnimation.linear, 0, 0);
 			}
 			
-			SpriteText[] tempItemText = new SpriteText[3];
-			tempItemText = listItem[i+1].GetComponentsInChildren<SpriteText>();
+			SpriteText[] tempItemText = listItem[i+1].GetComponentsInChildren<SpriteText>();
 			
 			tempItemText[0].SetCharacterSize(25);
 			tempItemText[0].Text = keterangan[i];

@@ -91,11 +91,11 @@ public class check_time_script : MonoBehaviour {
 			float myX = GameObject.Find("Main Camera").transform.position.x; 
 			float myY = GameObject.Find("Main Camera").transform.position.y;
 
-			blur = Instantiate(Resources.Load("option/blur", typeof(UIButtonMaxi)), new Vector3(0f+myX,0f+myY,250), Quaternion.identity) as UIButtonMaxi;
+			blur = Instantiate(Resources.Load("option/blur", typeof(UIButtonMaxi)), new Vector3(myX,myY,250), Quaternion.identity) as UIButtonMaxi;
 			blur.name="blurObj";
 			FadeSprite.Do(blur, EZAnimation.ANIM_MODE.To, new Color(1f, 1f, 1f, 0.7f), EZAnimation.linear, 0f, 0);
 
-			txt = Instantiate(Resources.Load("other/text40", typeof(SpriteText)), new Vector3(0f+myX,0f+myY,200), Quaternion.identity) as SpriteText;
+			txt = Instantiate(Resources.Load("other/text40", typeof(SpriteText)), new Vector3(myX,myY,200), Quaternion.identity) as SpriteText;
 			txt.anchor = SpriteText.Anchor_Pos.Upper_Center; txt.maxWidth = 700; txt.SetCharacterSize(30); txt.Text = "Apakah Anda ingin keluar dari permainan?";
 
 			yesButton = Instantiate(Resources.Load("other/yes", typeof(UIButtonMaxi)), new Vector3(-120f + myX, -60f + myY, 200), Quaternion.identity) as UIButtonMaxi;

@@ -58,14 +58,8 @@ public class resetGamePlay : MonoBehaviour {
 		
 		if (!blhKlik && idxJalurPos == 0) {
 			
-			bool ttt = true;
 			// No touches means the finger was lifted, so the drag ends and is evaluated.
 			if (Input.touchCount == 0) {
-				ttt = false;
-			}
-			
-			if (ttt == false) {
-				
 				checkInputEvent();
 			}
 			else {
