@@ -24,7 +24,7 @@ public class Logo_script : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Input.multiTouchEnabled = false;
 		SaveValue.Instance.IsLoading = true;
-		if(SaveValue.Instance.FULLSCREEEN){
+		if(SaveValue.Instance.FULLSCREEN){
 			Screen.fullScreen = true;
 		}
 		TextManager.LoadLanguage();

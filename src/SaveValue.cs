@@ -21,7 +21,7 @@ public class SaveValue {
 	public bool IN_DEMO {
 		get { return Katalog_GlobalDefines.Instance.IS_FREE_VERSION && PlayerPrefs.GetString("IsFree") != "2"; }
 	}
-	public bool FULLSCREEEN { get { return data.FullScreen; } set { data.FullScreen = value; } }
+	public bool FULLSCREEN { get { return data.FullScreen; } set { data.FullScreen = value; } }
 	public bool MUSIC { get { return data.Music; } set { data.Music = value; } }
 	public bool SOUND { get { return data.Sound; } set { data.Sound = value; } }
 	public float MusicVolume { get { return data.MusicVolume; } set { data.MusicVolume = value; } }
